@@ -90,7 +90,7 @@ public class JobTests : Game
         Assert.Equal(new Vector3(-5, 1.09f, 0), At("Player1"));
         Assert.Equal(15 * 0.09f, Find("Player1").transform.rotation.eulerAngles.z, 4);
         Until(() => Find<Player1>().isDead());
-        Assert.True(At("Player1").y <= -3);
+        Assert.InRange(At("Player1").y, -3.2f, -3);
         Assert.NotNull(Find("sfxNo(Clone)"));
         Assert.NotNull(Find("sfxWipeout(Clone)"));
         float spin = Find("Player1").transform.rotation.eulerAngles.z;
@@ -231,8 +231,7 @@ public class JobTests : Game
         {
             Play(button);
         }
-        Until(() => Find("Particle(Clone)") != null);
-        Play();
+        Until(() => Parameter(inbox + "Health", "HP") > 0);
         Assert.Equal(2, Parameter(inbox + "Health", "HP"));
         Until(() => Scene != "Gameplay");
         Assert.Equal(victory, Scene);

@@ -65,6 +65,9 @@ public class RuleTests : Game
         Until(() => horse.transform.position.x > pasta.transform.position.x + 2);
         Assert.Same(horse, Find("Virus(Clone)"));
         Assert.Same(pasta, Find("Virus2(Clone)"));
+        float passed = horse.transform.position.x;
+        Play("40");
+        Assert.True(horse.transform.position.x > passed);
     }
 
     [Fact]
