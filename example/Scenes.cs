@@ -18,7 +18,9 @@ public static class Scenes
 
     private static void Intro()
     {
-        Place("Text").AddComponent<Text>().gameObject.AddComponent<textScript>();
+        GameObject text = Place("Text");
+        text.AddComponent<Text>();
+        text.AddComponent<textScript>();
         GameObject panels = Place("Panels");
         panels.AddComponent<Animator>().runtimeAnimatorController = Art<RuntimeAnimatorController>("intro");
         panels.AddComponent<introScript>();
@@ -87,7 +89,7 @@ public static class Scenes
         GameObject healthbar = Place(name + "Health");
         healthbar.AddComponent<Animator>().runtimeAnimatorController = Art<RuntimeAnimatorController>("healthbar");
         healthbar.transform.parent = inbox.transform;
-        healthbar.transform.localPosition = new Vector3(0, 1, 0);
+        healthbar.transform.position = new Vector3(x, -3.5f, 0);
         InboxScript script = inbox.AddComponent<InboxScript>();
         script.healthbar = healthbar;
         script.fanfare = Prefab("Fanfare");

@@ -122,7 +122,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Transform parent { get; set; }
-        public Vector3 localPosition { get; set; }
+        internal Vector3 localPosition { get; set; }
         public Quaternion rotation { get; set; }
 
         /// <summary>Children follow their parent's position.</summary>
