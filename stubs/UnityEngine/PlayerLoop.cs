@@ -115,14 +115,16 @@ namespace UnityEngine
 
         private static void SendBoth(Collider2D a, Collider2D b, string message)
         {
-            bool collision = message == "OnCollisionEnter2D";
-            foreach (MonoBehaviour behaviour in a.gameObject.components.OfType<MonoBehaviour>().ToList())
+            SendTo(a, b, message);
+            SendTo(b, a, message);
+        }
+
+        private static void SendTo(Collider2D receiver, Collider2D other, string message)
+        {
+            object argument = message == "OnCollisionEnter2D" ? new Collision2D { gameObject = other.gameObject } : other;
+            foreach (MonoBehaviour behaviour in receiver.gameObject.components.OfType<MonoBehaviour>().ToList())
             {
-                Send(behaviour, message, collision ? new Collision2D { gameObject = b.gameObject } : b);
-            }
-            foreach (MonoBehaviour behaviour in b.gameObject.components.OfType<MonoBehaviour>().ToList())
-            {
-                Send(behaviour, message, collision ? new Collision2D { gameObject = a.gameObject } : a);
+                Send(behaviour, message, argument);
             }
         }
 
