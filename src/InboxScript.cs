@@ -49,14 +49,13 @@ public class InboxScript : MonoBehaviour
 
     private void OnTriggerEnter2D(Collider2D col)
     {
-		// The damage sound plays for every trigger, even ones that do no damage.
-		Instantiate(sfxHPDamaged);
 		if (this.tag == "Player1")
 		{
 			if (col.tag == "virus2")
 			{
 				// Each hostile virus adds 2 damage, so the ninth hit (18) ends the match.
 				health += 2;
+				Instantiate(sfxHPDamaged);
 				Destroy(col.gameObject);
 				Instantiate(particle, this.transform.position, this.transform.rotation);
 			}
@@ -66,6 +65,7 @@ public class InboxScript : MonoBehaviour
 			if (col.tag == "virus")
 			{
 				health += 2;
+				Instantiate(sfxHPDamaged);
 				Destroy(col.gameObject);
 				Instantiate(particle, this.transform.position, this.transform.rotation);
 			}

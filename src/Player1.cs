@@ -57,18 +57,17 @@ public class Player1 : MonoBehaviour
             GetInput();
             //Prevent offscreen movement in y direction. If off bottom of screen, trigger death sequence
             if (!dead){
-                // Only one bound is enforced per frame because of the else-if chain; the
-                // horizontal limits follow a 16:9 width from orthographicSize.
+                // The horizontal limits follow a 16:9 width from orthographicSize.
                 if (y >= mainCamera.orthographicSize + 1){
                     y = mainCamera.orthographicSize + 1;
                 }
-                else if (x <= -(mainCamera.orthographicSize / 9 * 16) + 1){
+                if (x <= -(mainCamera.orthographicSize / 9 * 16) + 1){
                     x = -(mainCamera.orthographicSize / 9 * 16) + 1;
                 }
                 else if (x >= mainCamera.orthographicSize / 9 * 16 - 3){
                     x = mainCamera.orthographicSize / 9 * 16 - 3;
                 }
-                else if (y <= -3){
+                if (y <= -3){
                     playSound = true;
                     timer = 3;
                     rotate = true;
@@ -140,7 +139,9 @@ public class Player1 : MonoBehaviour
                 ySpeed = .2f;
             }
             //Rotate player based on downward speed
-            transform.Rotate(new Vector3(0, 0, 15 * ySpeed));
+            if (!dead){
+                transform.rotation = originalOrientation * Quaternion.Euler(0, 0, 15 * ySpeed);
+            }
             //If player not slowed, move normally
             if (slowTime == 0)
             {

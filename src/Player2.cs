@@ -60,17 +60,17 @@ public class Player2 : MonoBehaviour
             GetInput();
             //Prevent offscreen movement in y direction. If off bottom of screen, trigger death sequence
             if (!dead){
-                // Same bounds and 16:9 width rule as Player1; only one clamp runs per frame.
+                // Same bounds and 16:9 width rule as Player1.
                 if (y >= mainCamera.orthographicSize + 1){
                     y = mainCamera.orthographicSize + 1;
                 }
-                else if (x <= -(mainCamera.orthographicSize / 9 * 16) + 1){
+                if (x <= -(mainCamera.orthographicSize / 9 * 16) + 1){
                     x = -(mainCamera.orthographicSize / 9 * 16) + 1;
                 }
                 else if (x >= mainCamera.orthographicSize / 9 * 16 - 3){
                     x = mainCamera.orthographicSize / 9 * 16 - 3;
                 }
-                else if (y <= -3){
+                if (y <= -3){
                     playSound = true;
                     timer = 3;
                     rotate = true;
@@ -153,7 +153,9 @@ public class Player2 : MonoBehaviour
                 y += ySpeed;
             }
             //Rotate player based on downward speed
-            transform.Rotate(new Vector3(0, 0, 15 * ySpeed));
+            if (!dead){
+                transform.rotation = originalOrientation * Quaternion.Euler(0, 0, 15 * ySpeed);
+            }
         }
     }
 

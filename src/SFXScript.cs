@@ -6,7 +6,7 @@ public class SFXScript : MonoBehaviour
     void Start()
     {
         //Pick a random pitch and start destroy timer
-        this.GetComponent<AudioSource>().pitch = Random.Range(-0.5f, 0.6f);
+        this.GetComponent<AudioSource>().pitch = 1 + Random.Range(-0.5f, 0.6f);
         // Each sound object removes itself after two seconds so one-shot effects do not pile up.
         Destroy(this.gameObject, 2);
     }

@@ -88,14 +88,16 @@ public class JobTests : Game
         Play();
         Assert.Equal(new Vector3(0, 1.09f, 0), At("Player2"));
         Assert.Equal(new Vector3(-5, 1.09f, 0), At("Player1"));
-        Assert.Equal(15 * 0.09f, Find("Player1").transform.rotation.eulerAngles.z, 4);
+        Play();
+        Assert.Equal(15 * 0.08f, Find("Player1").transform.rotation.eulerAngles.z, 4);
+        Assert.Equal(15 * 0.08f, Find("Player2").transform.rotation.eulerAngles.z, 4);
         Until(() => Find<Player1>().isDead());
         Assert.InRange(At("Player1").y, -3.2f, -3);
         Assert.NotNull(Find("sfxNo(Clone)"));
         Assert.NotNull(Find("sfxWipeout(Clone)"));
         float spin = Find("Player1").transform.rotation.eulerAngles.z;
         Play();
-        Assert.Equal(spin + 20 + 15 * -0.2f, Find("Player1").transform.rotation.eulerAngles.z, 3);
+        Assert.Equal(spin + 20, Find("Player1").transform.rotation.eulerAngles.z, 3);
         Until(() => At("Player1").x < -14);
         float height = At("Player1").y;
         Assert.True(height >= -1 && height <= 4 && height == (int)height);
@@ -106,8 +108,9 @@ public class JobTests : Game
         Play("30 Horizontal=-1 Vertical=0.2 Horizontal2=1 Vertical2=0.2");
         Assert.Equal(-5f / 9 * 16 + 1, At("Player1").x, 4);
         Assert.Equal(5f / 9 * 16 - 3, At("Player2").x, 4);
-        Play("30 Vertical=1");
-        Assert.Equal(6, At("Player1").y);
+        Play("60 Vertical=1 Horizontal=-1 Vertical2=1 Horizontal2=1");
+        Assert.Equal(new Vector3(-5f / 9 * 16 + 1, 6, 0), At("Player1"));
+        Assert.Equal(new Vector3(5f / 9 * 16 - 3, 6, 0), At("Player2"));
     }
 
     [Fact]
@@ -280,7 +283,7 @@ public class JobTests : Game
         GameObject sound = UnityEngine.Object.Instantiate(virus.sfxAttack);
         GameObject resetter = UnityEngine.Object.Instantiate(virus.resetter);
         Play();
-        Assert.InRange(sound.GetComponent<AudioSource>().pitch, -0.5f, 0.6f);
+        Assert.InRange(sound.GetComponent<AudioSource>().pitch, 0.5f, 1.6f);
         Assert.Equal(30, Until(() => !All("Resetter(Clone)").Contains(resetter)));
         Assert.Equal(30, Until(() => !All("Particle(Clone)").Contains(particle)));
         Assert.Equal(60, Until(() => !All("sfxAttack(Clone)").Contains(sound)));

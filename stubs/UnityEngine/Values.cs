@@ -34,6 +34,11 @@ namespace UnityEngine
     public struct Quaternion
     {
         public Vector3 eulerAngles;
+
+        public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
+
+        /// <summary>Adds the angles, which composes the turns about z that the scripts make.</summary>
+        public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion { eulerAngles = a.eulerAngles + b.eulerAngles };
     }
 
     public static class Mathf
