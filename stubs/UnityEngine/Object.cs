@@ -136,7 +136,7 @@ namespace UnityEngine
 
         public void Rotate(Vector3 eulers)
         {
-            rotation = new Quaternion { eulerAngles = rotation.eulerAngles + eulers };
+            rotation *= Quaternion.Euler(eulers.x, eulers.y, eulers.z);
         }
     }
 
