@@ -10,7 +10,7 @@ public class VirusScript : MonoBehaviour
     private int oldFrameCount;
     private int health;
     private int attack;
-    private int rand;
+    private int virusType;
     private bool moving;
 
     public GameObject resetter;
@@ -36,37 +36,37 @@ public class VirusScript : MonoBehaviour
         spawnScript = FindObjectOfType<VirusSpawnScript>();
         // The type comes from the spawner's last spawn, so this must run in the same frame as the
         // Instantiate that chose it.
-        rand = spawnScript.GetVirusType();
+        virusType = spawnScript.GetVirusType();
         //Assign each type a specific attack value, animation, and health value
-        if (rand == 0)
+        if (virusType == 0)
         {
             anim.runtimeAnimatorController = virus;
             health = 5;
             attack = 1;
             speed = .75f;
         }
-        else if (rand == 1)
+        else if (virusType == 1)
         {
             anim.runtimeAnimatorController = bot;
             health = 20;
             attack = 1;
             speed = .2f;
         }
-        else if (rand == 2)
+        else if (virusType == 2)
         {
             anim.runtimeAnimatorController = pasta;
             health = 1;
             attack = 10;
             speed = .5f;
         }
-        else if (rand == 3)
+        else if (virusType == 3)
         {
             anim.runtimeAnimatorController = spam;
             health = 10;
             attack = 1;
             speed = .5f;
         }
-        else if (rand == 4)
+        else if (virusType == 4)
         {
             anim.runtimeAnimatorController = horse;
             health = 100;
@@ -126,7 +126,7 @@ public class VirusScript : MonoBehaviour
         if ((col.tag == "virus2" && this.tag == "virus") || (col.tag == "virus" && this.tag == "virus2") || (col.tag == "Player1" && this.tag == "virus2") || (col.tag == "Player2" && this.tag == "virus"))
         {
             //Horses cannot deal damage
-            if (rand != 4)
+            if (virusType != 4)
             {
                 if (col.tag == "virus")
                 {
@@ -164,7 +164,7 @@ public class VirusScript : MonoBehaviour
     public void TakeDamage(int _damage)
     {
         //horses can NEVER die
-        if (rand != 4)
+        if (virusType != 4)
         {
             // Health can go negative; the check in Update catches any value of 0 or less.
             health -= _damage;
@@ -182,6 +182,6 @@ public class VirusScript : MonoBehaviour
     //Returns the virus type
     public int GetVirusType()
     {
-        return rand;
+        return virusType;
     }
 }
